@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Models.Trivia;
+using Models.Maps;
+
+namespace Models.Trivia {
+	[Serializable]
+	public class TriviaSetting {
+
+		public int timer;
+
+		public static int Timer() {
+
+			int tempTimer = 3;
+
+			if( File.Exists(Application.persistentDataPath + "/triviaSettings.dat") ) {
+
+				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = 
+					new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+				FileStream file = File.Open( Application.persistentDataPath + "/triviaSettings.dat", FileMode.Open );
+				TriviaSetting setting = (TriviaSetting) bf.Deserialize(file);
+				file.Close();
+
+				tempTimer = setting.timer;
+			}
+
+			return tempTimer;
+		}
+	}
+}
