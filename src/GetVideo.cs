@@ -1,6 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
+using YoutubeUnity;
 
 public class GetVideo : MonoBehaviour
 {
@@ -19,7 +20,7 @@ public class GetVideo : MonoBehaviour
 
     public void SetURL_720p(string url)
     {
-		if (ServiceLayer.CheckForInternetConnection("http://list.moviestore.example"))
+		if (VideoUI.CheckForInternetConnection("http://list.moviestore.example"))
         {
 			UIHandler.Instance.ShowModalLoading(true);
 			StartCoroutine(WaitBeforePlay(url, 720));

@@ -17,7 +17,7 @@ public class OpenYoutube : MonoBehaviour {
 
 	public void ClickEvent(string videoId) {
 		this.videoId = videoId;
-		if(ServiceLayer.CheckForInternetConnection("http://list.storyapp.example")) {
+		if(VideoUI.CheckForInternetConnection("http://list.storyapp.example")) {
 			UIHandler.Instance.ShowModalLoading(true);
 			PlayVideo();
 		} else {
@@ -50,7 +50,7 @@ public class OpenYoutube : MonoBehaviour {
 
 	IEnumerator WaitToPlay(){	
 
-		if(!ServiceLayer.CheckForInternetConnection("http://list.storyapp.example")) {
+		if(!VideoUI.CheckForInternetConnection("http://list.storyapp.example")) {
 			UIHandler.Instance.ShowModalLoading(false);
 			UIHandler.Instance.ShowModalNoInternet(true);
 		}

@@ -13,6 +13,7 @@ public class TriviaUI : MonoBehaviour
     void Start()
     {
         _uiHandler = TriviaUIHandler.Instance;
+        crown = GameObject.Find("Crown");
     }
 
     public void ShowScreen(string button)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using YoutubeUnity;
 
 public class YoutubeEasyMovieTexture : MonoBehaviour
 {
@@ -15,5 +16,6 @@ public class YoutubeEasyMovieTexture : MonoBehaviour
 
     public void LoadYoutubeInTexture()
     {
+        GetComponent<MediaPlayerCtrl>().Load(YoutubeVideo.Instance.RequestVideo(youtubeVideoIdOrUrl, 480));
     }
 } 

@@ -2,7 +2,6 @@ using System.IO;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Utils;
 
 namespace Models.Trivia {
 	[Serializable]
@@ -40,7 +39,7 @@ namespace Models.Trivia {
 
 			}
 
-			if(!ServiceLayer.CheckForInternetConnection("http://list.storyapp.example")) {
+			if(!VideoUI.CheckForInternetConnection("http://list.storyapp.example")) {
 
 				//Shuffle Code
 				for( int a = 0; a < questions.Count; a++ ) {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using UnityEngine;
 using Models.Trivia;
-using Models.Maps;
 
 namespace Models.Trivia {
 	[Serializable]

@@ -1,0 +1,4 @@
+public class Enum
+{
+    public enum TriviaScreenUI { MainGameUI, GameOverUI }
+}
