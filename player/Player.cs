@@ -95,12 +95,13 @@ public static class Player
         Input.touchCount = fingers;
         Host.Frame(Step);
         foreach (var handler in panel.GetComponents<IBeginDragHandler>()) handler.OnBeginDrag(eventData);
-        for (int i = 0; i < frames; i++)
+        var start = scrollRect.content.anchoredPosition;
+        for (int i = 1; i <= frames; i++)
         {
             foreach (var handler in panel.GetComponents<IDragHandler>()) handler.OnDrag(eventData);
             if (scrollRect.enabled)
             {
-                scrollRect.content.anchoredPosition = scrollRect.content.anchoredPosition + new Vector2(0, dy / frames);
+                scrollRect.content.anchoredPosition = start + new Vector2(0, dy * i / frames);
             }
             Host.Frame(Step);
         }

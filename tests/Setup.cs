@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
@@ -31,6 +32,8 @@ public abstract class PlayerTest
     }
 
     protected string Printed { get { return output.ToString(); } }
+
+    protected int Lines(string line) { return Printed.Split('\n').Count(l => l == line); }
 
     protected static bool Shown(string path) { return GameObject.Find(path) != null; }
 
