@@ -9,6 +9,9 @@ class Handler(http.server.SimpleHTTPRequestHandler):
     def translate_path(self, path):
         return super().translate_path(urllib.parse.urlsplit(path).path)
 
+    def log_message(self, format, *args):
+        pass
+
 
 port = int(sys.argv[1]) if len(sys.argv) > 1 else 8080
 folder = os.path.join(os.path.dirname(os.path.abspath(__file__)), "www")
