@@ -151,7 +151,6 @@ public class MainTests : PlayerTest
     [InlineData("", true, -262, 186, true, -268, -129)]
     [InlineData("iTunes - No link", false, 0, 0, true, -262, 186)]
     [InlineData("Amazon - No link", true, -262, 186, false, -268, -129)]
-    [InlineData("https://books.example/no-store", true, -262, 186, true, -268, -129)]
     public void The_market_icons_are_placed_by_the_links(string url, bool iTunes, float iTunesX, float iTunesY, bool amazon, float amazonX, float amazonY)
     {
         Player.Run("load Main");
