@@ -39,7 +39,7 @@ public class MainTests : PlayerTest
         Assert.True(Shown("ModalRedirect"));
         Player.Run("tap ModalRedirect/Window/btnNo");
         Assert.False(Shown("ModalRedirect"));
-        Assert.Equal("OpenURL: https://shop.example/books\n", string.Concat(Printed.Split('\n').Where(l => l.StartsWith("OpenURL")).Select(l => l + "\n")));
+        Assert.Equal((1, 1), (Lines("OpenURL"), Lines("OpenURL: https://shop.example/books")));
 
         var content = GameObject.Find("ShopUI/ScrollRec/Container").GetComponent<RectTransform>();
         PageTo("RightArrow", 5);
@@ -74,10 +74,10 @@ public class MainTests : PlayerTest
                 Player.Run("tap Videos/" + button);
                 Assert.True(Shown("ModalLoading"));
                 Player.Wait(1.9f);
-                Assert.Equal(played, Printed.Split('\n').Count(l => l.StartsWith("PlayFullScreenMovie")));
+                Assert.Equal(played, Lines("PlayFullScreenMovie"));
                 Player.Wait(0.1f);
                 Assert.False(Shown("ModalLoading"));
-                Assert.Equal(++played, Printed.Split('\n').Count(l => l.StartsWith("PlayFullScreenMovie")));
+                Assert.Equal(++played, Lines("PlayFullScreenMovie"));
             }
             Assert.Equal(2, Lines(Movie480));
             Assert.Equal(1, Lines(Movie480.Replace("480p", "720p")));
@@ -87,7 +87,7 @@ public class MainTests : PlayerTest
             Player.Wait(2);
         }
         Assert.Equal((false, true), (Shown("ModalLoading"), Shown("ModalNoInternet")));
-        Assert.Equal((3, 1), (Printed.Split('\n').Count(l => l.StartsWith("PlayFullScreenMovie")), Lines("PlayOneShot: tap_button")));
+        Assert.Equal((3, 1), (Lines("PlayFullScreenMovie"), Lines("PlayOneShot: tap_button")));
     }
 
     [Fact]
@@ -103,7 +103,7 @@ public class MainTests : PlayerTest
             Player.Run("tap ModalNoInternet/btnClose");
         }
         Player.Wait(2);
-        Assert.Equal((0, 2), (Printed.Split('\n').Count(l => l.StartsWith("PlayFullScreenMovie")), Lines("PlayOneShot: tap_button")));
+        Assert.Equal((0, 2), (Lines("PlayFullScreenMovie"), Lines("PlayOneShot: tap_button")));
     }
 
     [Fact]

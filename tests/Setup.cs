@@ -33,7 +33,8 @@ public abstract class PlayerTest
 
     protected string Printed { get { return output.ToString(); } }
 
-    protected int Lines(string line) { return Printed.Split('\n').Count(l => l == line); }
+    /// <summary>How many printed lines start with the text.</summary>
+    protected int Lines(string start) { return Printed.Split('\n').Count(l => l.StartsWith(start)); }
 
     protected static bool Shown(string path) { return GameObject.Find(path) != null; }
 
