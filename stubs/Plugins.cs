@@ -2,7 +2,6 @@
 // reader, here over System.Text.Json), iTween (tweens), YoutubeVideo (resolves YouTube streams)
 // and MediaPlayerCtrl (Easy Movie Texture's player, a renderer). Only the members that are called.
 using System;
-using System.Net.Http;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -62,15 +61,12 @@ namespace YoutubeUnity
     public class YoutubeVideo
     {
         public static YoutubeVideo Instance = new YoutubeVideo();
-        static readonly HttpClient client = new HttpClient();
 
         /// <summary>The video's address at that quality; "" when the id can't be read or the site doesn't answer.</summary>
         public string RequestVideo(string idOrUrl, int quality)
         {
             var id = Regex.Match(idOrUrl ?? "", @"(?:^|[?&]v=|youtu\.be/)([\w-]{11})(?![\w-])");
-            if (!id.Success) return "";
-            try { client.GetAsync("http://www.youtube.com/").Result.EnsureSuccessStatusCode(); }
-            catch (Exception) { return ""; }
+            if (!id.Success || new WWW("http://www.youtube.com/").text == "") return "";
             return "https://www.youtube.com/videoplayback?v=" + id.Groups[1].Value + "&quality=" + quality + "p";
         }
     }
