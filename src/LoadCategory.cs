@@ -187,7 +187,7 @@ public class LoadCategory : MonoBehaviour {
         // "results". Otherwise the list stays empty and only the scroll script is attached.
         if(!fetch.IsNull)
         {
-            if(fetch.GetField("results").Count > 0)
+            if(fetch.HasField("results") && fetch.GetField("results").Count > 0)
             {
                 for (int i = 0; i < fetch.GetField("results").Count; i++ )
                 {

@@ -29,8 +29,8 @@ public class ScrollableList : MonoBehaviour {
         int j = 0;
 
 		for(int i = 0; i < itemCount; i++) {
-			// j starts at 0 and goes up before it is first used, so it counts rows from 1. It is
-			// used only in item names.
+			// j starts at 0 and goes up before it is first used, so it counts rows from 1. It
+			// names the items and sets each row's y.
 			if(i % columnCount == 0)
 				j++;
 			
@@ -41,11 +41,11 @@ public class ScrollableList : MonoBehaviour {
 			newItem.transform.parent = gameObject.transform;
 
             RectTransform rectTransform = newItem.GetComponent<RectTransform>();
-           containerRectTransform.localPosition = new Vector2 (i * containerRectTransform.rect.width, 0);
+           rectTransform.localPosition = new Vector2 (i * containerRectTransform.rect.width, 0);
          
             //move and size the new item
-            float x = -containerRectTransform.rect.width / 2 + width * i + cellDistance;
-			float y = containerRectTransform.rect.height / 2 - height;
+            float x = -containerRectTransform.rect.width / 2 + width * (i % columnCount) + cellDistance;
+			float y = containerRectTransform.rect.height / 2 - height * j;
 			// The left edge is pushed right by cellDistance, and the right edge stays at the
 			// column's edge. Each item is width minus cellDistance wide, with the gap on its left.
 			rectTransform.offsetMin = new Vector2(x, y);

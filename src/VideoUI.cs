@@ -88,7 +88,8 @@ public class VideoUI : MonoBehaviour
                 };
             Analytics.CustomEvent(eventName, eventParams);
 
-            ITUNES = "https://" + ITUNES;
+            if (!ITUNES.Contains("://"))
+                ITUNES = "https://" + ITUNES;
             // Connectivity is tested against a fixed host, not the store URL being opened.
             if (CheckForInternetConnection("http://list.moviestore.example"))
                 Application.OpenURL(ITUNES);

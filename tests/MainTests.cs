@@ -50,11 +50,16 @@ public class MainTests : PlayerTest
         Assert.Equal(0f, content.anchoredPosition.x);
     }
 
-    [Fact]
-    public void Offline_the_store_list_adds_no_panel_and_still_pages()
+    [Theory]
+    [InlineData(null)]
+    [InlineData("{\"error\": \"down\"}")]
+    public void Offline_or_on_an_error_body_the_store_list_adds_no_panel_and_still_pages(string body)
     {
-        Player.Run("load Main");
-        Player.Wait(0.1f);
+        using (body == null ? null : new WebStandIn("api/stores", body))
+        {
+            Player.Run("load Main");
+            Player.Wait(0.1f);
+        }
 
         Assert.False(Shown("ShopUI/Loading"));
         Assert.False(Shown("Container/Panel_3"));
@@ -124,10 +129,16 @@ public class MainTests : PlayerTest
             Player.Run("tap AdultCheck/BtnYes");
             Player.Run("tap Market/iTunes");
             Player.Run("tap VideoUI/BtnWeb");
+
+            Player.Run("tap VideoUI/BtnBuy");
+            GameObject.Find("VideoUI").GetComponent<VideoUI>().SetURL("https://itunes.apple.com/app/id000000002");
+            Player.Run("tap AdultCheck/BtnYes");
+            Player.Run("tap Market/iTunes");
         }
         Assert.Contains("Analytics: Buy Amazon Home Store=Amazon\nOpenURL: https://www.amazon.com/dp/B000000001\n"
             + "Analytics: Buy iTunes Home Store=iTunes\nOpenURL: https://itunes.apple.com/app/id000000001\n"
-            + "OpenURL: https://www.example.com/\n", Printed);
+            + "OpenURL: https://www.example.com/\n"
+            + "Analytics: Buy iTunes Home Store=iTunes\nOpenURL: https://itunes.apple.com/app/id000000002\n", Printed);
         Assert.False(Shown("ModalNoInternet"));
     }
 
@@ -214,6 +225,7 @@ public class MainTests : PlayerTest
         var items = GameObject.Find("ScrollableList").GetComponentsInChildren<RectTransform>().Skip(1).ToArray();
         Assert.Equal(new[] { "(0,1)", "(1,1)", "(2,2)", "(3,2)" }, items.Select(i => i.name.Replace("ScrollableList item at ", "")));
         Assert.Equal((new Vector2(-1190, -50), new Vector2(-900, 50)), (items[0].offsetMin, items[0].offsetMax));
-        Assert.Equal((new Vector2(-290, -50), new Vector2(0, 50)), (items[3].offsetMin, items[3].offsetMax));
+        Assert.Equal((new Vector2(-890, -150), new Vector2(-600, -50)), (items[3].offsetMin, items[3].offsetMax));
+        Assert.Equal(new Vector3(0, 0, 0), GameObject.Find("ScrollableList").transform.localPosition);
     }
 }

@@ -42,16 +42,25 @@ public abstract class PlayerTest
     {
         readonly Process server;
 
-        public WebStandIn()
+        /// <summary>Serves the sample data, or only the one file given.</summary>
+        public WebStandIn(string path = null, string body = null)
         {
             var folder = AppContext.BaseDirectory;
             while (!Directory.Exists(Path.Combine(folder, "stubs", "web"))) folder = Path.GetDirectoryName(folder);
-            server = Process.Start(new ProcessStartInfo("python3")
+            var start = new ProcessStartInfo("python3")
             {
                 ArgumentList = { Path.Combine(folder, "stubs", "web", "server.py"), Port.ToString() },
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
-            });
+            };
+            if (path != null)
+            {
+                var www = Directory.CreateTempSubdirectory().FullName;
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(www, path)));
+                File.WriteAllText(Path.Combine(www, path), body);
+                start.ArgumentList.Add(www);
+            }
+            server = Process.Start(start);
             server.BeginErrorReadLine();
             server.StandardOutput.ReadLine();
         }

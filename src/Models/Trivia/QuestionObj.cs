@@ -22,13 +22,14 @@ namespace Models.Trivia {
 
 				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = 
 					new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-				FileStream file = File.Open( Application.persistentDataPath + "/triviaQuestion1.dat", FileMode.Open );
+				using (FileStream file = File.Open( Application.persistentDataPath + "/triviaQuestion1.dat", FileMode.Open )) {
 
-				while(file.Position != file.Length){
-					QuestionObj question = (QuestionObj) bf.Deserialize(file);
-					questions.Add(question);
+					while(file.Position != file.Length){
+						QuestionObj question = (QuestionObj) bf.Deserialize(file);
+						questions.Add(question);
+					}
+					file.Close();
 				}
-				file.Close();
 
 			} else {	//default trivia file
 						

@@ -17,11 +17,12 @@ namespace Models.Trivia {
 
 				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = 
 					new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-				FileStream file = File.Open( Application.persistentDataPath + "/triviaSettings.dat", FileMode.Open );
-				TriviaSetting setting = (TriviaSetting) bf.Deserialize(file);
-				file.Close();
+				using (FileStream file = File.Open( Application.persistentDataPath + "/triviaSettings.dat", FileMode.Open )) {
+					TriviaSetting setting = (TriviaSetting) bf.Deserialize(file);
+					file.Close();
 
-				tempTimer = setting.timer;
+					tempTimer = setting.timer;
+				}
 			}
 
 			return tempTimer;
