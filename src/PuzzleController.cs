@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 public class PuzzleController : MonoBehaviour {
 
 	AudioSource source;
-	AudioClip tapButtionAudio;
+	AudioClip tapButtonAudio;
 
 	//Main UI Header
 	Button closeButton;
@@ -53,7 +53,7 @@ public class PuzzleController : MonoBehaviour {
 		noButton = GameObject.Find("ModalUI/Window/btnNo").GetComponent<Button>();
 		yesButton = GameObject.Find("ModalUI/Window/btnYes").GetComponent<Button>();
 		
-		tapButtionAudio = Resources.Load<AudioClip> ("SFX/tap_button");
+		tapButtonAudio = Resources.Load<AudioClip> ("SFX/tap_button");
 
 		ShowModal(closeModal, false);
 		ShowModal(loadingModal, false);
@@ -61,17 +61,17 @@ public class PuzzleController : MonoBehaviour {
 
 		closeButton.onClick.AddListener(()=>{
 			ShowModal(closeModal, true);
-			PlaySFX(tapButtionAudio);
+			PlaySFX(tapButtonAudio);
 		});
 
 		noButton.onClick.AddListener(()=>{
 			ShowModal(closeModal, false);
-			PlaySFX(tapButtionAudio);
+			PlaySFX(tapButtonAudio);
 		});
 
 		yesButton.onClick.AddListener(()=>{
 			OnLoadPlaytime();
-			PlaySFX(tapButtionAudio);
+			PlaySFX(tapButtonAudio);
 		});
 	}
 
