@@ -44,22 +44,22 @@ namespace Models.Trivia {
 
 				//Shuffle Code
 				for( int a = 0; a < questions.Count; a++ ) {
-					QuestionObj esque = questions[a];
+					QuestionObj temp = questions[a];
  					int rnd = UnityEngine.Random.Range( a, questions.Count );
 					questions[a] = questions[rnd];
-					questions[rnd] = esque;
+					questions[rnd] = temp;
 
-					List<AnswerObj> testAnswers = questions[a].answers;
-					for(int i=0 ; i< testAnswers.Count; i++){
-						AnswerObj test = testAnswers[i];
-						int rn = UnityEngine.Random.Range(i, testAnswers.Count);
-						testAnswers[i] = testAnswers[rn];
-						testAnswers[rn] = test;
-						if(testAnswers[i].isCorrect) {
+					List<AnswerObj> answers = questions[a].answers;
+					for(int i=0 ; i< answers.Count; i++){
+						AnswerObj tempAnswer = answers[i];
+						int rn = UnityEngine.Random.Range(i, answers.Count);
+						answers[i] = answers[rn];
+						answers[rn] = tempAnswer;
+						if(answers[i].isCorrect) {
 							questions[a].correctAnswer = QuestionObj.FormatAnswer( i + 1 );		
 						}
 					}
-					questions[a].answers = testAnswers;
+					questions[a].answers = answers;
 				}
 			}
 
