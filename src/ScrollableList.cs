@@ -24,8 +24,8 @@ public class ScrollableList : MonoBehaviour {
         Debug.Log("containerRectTransform.offsetMin.y " + containerRectTransform.offsetMin.y);
         Debug.Log("containerRectTransform.offsetMax.y " + containerRectTransform.offsetMax.y);
 
-		float scrollHeight = itemCount * containerRectTransform.rect.width;
-		containerRectTransform.sizeDelta = new Vector2 (scrollHeight, height);
+		float scrollWidth = itemCount * containerRectTransform.rect.width;
+		containerRectTransform.sizeDelta = new Vector2 (scrollWidth, height);
         int j = 0;
 
 		for(int i = 0; i < itemCount; i++) {
