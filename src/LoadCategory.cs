@@ -79,10 +79,10 @@ public class LoadCategory : MonoBehaviour {
                                 // The URL is copied into a local so each listener keeps this
                                 // store's value, not n, which the closures share and which keeps
                                 // changing.
-                                string urls = listStores[n].GetStoreUrl();
+                                string storeUrl = listStores[n].GetStoreUrl();
                                 Button btnimg = images[j].gameObject.GetComponent<Button>();
                                 btnimg.onClick.RemoveAllListeners();
-                                btnimg.onClick.AddListener(() => UIHandler.Instance.ShowModalRedirect(WWW.UnEscapeURL(urls)));
+                                btnimg.onClick.AddListener(() => UIHandler.Instance.ShowModalRedirect(WWW.UnEscapeURL(storeUrl)));
                                 StartCoroutine(GetImageFromUrl(listStores[n].GetIconUrl(), images[j]));
                             }
                         }
@@ -112,10 +112,10 @@ public class LoadCategory : MonoBehaviour {
                                 images[j].sprite = Resources.LoadAll<Sprite>("SplashScreen/loading")[0];
                                 Animator ani = images[j].gameObject.AddComponent<Animator>();
                                 ani.runtimeAnimatorController = Resources.Load<RuntimeAnimatorController>("AnimatorController/Loading");
-                                string urls = listStores[n].GetStoreUrl();
+                                string storeUrl = listStores[n].GetStoreUrl();
                                 Button btnimg = images[j].gameObject.GetComponent<Button>();
                                 btnimg.onClick.RemoveAllListeners();
-                                btnimg.onClick.AddListener(() => UIHandler.Instance.ShowModalRedirect(WWW.UnEscapeURL(urls)));
+                                btnimg.onClick.AddListener(() => UIHandler.Instance.ShowModalRedirect(WWW.UnEscapeURL(storeUrl)));
                                 StartCoroutine(GetImageFromUrl(listStores[n].GetIconUrl(), images[j]));
                             }
                         }
