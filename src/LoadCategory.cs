@@ -150,10 +150,8 @@ public class LoadCategory : MonoBehaviour {
         if (www.texture)
         {
             /*If texture is found*/
-            Sprite sprite = new Sprite();
             // Covers the whole texture, with the pivot at the centre and 100 pixels per unit.
-            sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f), 100.0f);
-            image.sprite = sprite;
+            image.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f), 100.0f);
 
             /* Destroy Loading */
             Destroy(image.gameObject.GetComponent<Animator>());

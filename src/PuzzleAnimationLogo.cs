@@ -28,6 +28,6 @@ public class PuzzleAnimationLogo : MonoBehaviour {
 	}
 
 	void OnEnable() {
-		InvokeRepeating("AnimateStar", 0.0F, 15L);
+		InvokeRepeating("AnimateStar", 0.0F, 15);
 	}
 }

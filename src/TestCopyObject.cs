@@ -6,7 +6,7 @@ public class TestCopyObject : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	    // Clones Container/Item_1 as Item_3 and puts it first under Container.
-	    GameObject item = Instantiate(GameObject.Find("Container/Item_1")) as GameObject;
+	    GameObject item = Instantiate(GameObject.Find("Container/Item_1"));
 		item.name = "Item_3";
 		Image[] realImage = item.GetComponentsInChildren<Image>();
 

@@ -33,7 +33,7 @@ namespace Models.Trivia {
 
 			} else {	//default trivia file
 						
-			    TextAsset questionTextFile = (TextAsset)Resources.Load<TextAsset>("Files/" + "triviaQuestions.json".Replace(".json", string.Empty));
+			    TextAsset questionTextFile = Resources.Load<TextAsset>("Files/" + "triviaQuestions.json".Replace(".json", string.Empty));
 			    var jsonObject = new JSONObject(questionTextFile.text);
 
 				questions = QuestionObj.FormatQuestions(jsonObject);

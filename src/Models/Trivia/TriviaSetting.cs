@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using UnityEngine;
-using Models.Trivia;
 
 namespace Models.Trivia {
 	[Serializable]
