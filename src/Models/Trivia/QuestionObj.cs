@@ -28,7 +28,6 @@ namespace Models.Trivia {
 						QuestionObj question = (QuestionObj) bf.Deserialize(file);
 						questions.Add(question);
 					}
-					file.Close();
 				}
 
 			} else {	//default trivia file

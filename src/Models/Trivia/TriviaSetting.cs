@@ -18,7 +18,6 @@ namespace Models.Trivia {
 					new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 				using (FileStream file = File.Open( Application.persistentDataPath + "/triviaSettings.dat", FileMode.Open )) {
 					TriviaSetting setting = (TriviaSetting) bf.Deserialize(file);
-					file.Close();
 
 					tempTimer = setting.timer;
 				}
