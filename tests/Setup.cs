@@ -56,8 +56,9 @@ public abstract class PlayerTest
             if (path != null)
             {
                 var www = Directory.CreateTempSubdirectory().FullName;
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(www, path)));
-                File.WriteAllText(Path.Combine(www, path), body);
+                var file = Path.Combine(www, path);
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, body);
                 start.ArgumentList.Add(www);
             }
             server = Process.Start(start);
